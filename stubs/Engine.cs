@@ -14,7 +14,7 @@ public class Object
 {
     internal bool m_Destroyed;
 
-    public virtual string name { get; set; }
+    public string name { get; set; }
 
     // As in Unity, a destroyed object counts as null.
     public static implicit operator bool(Object obj) => !ReferenceEquals(obj, null) && !obj.m_Destroyed;
@@ -101,15 +101,11 @@ public sealed class GameObject : Object
     // Calls the method of that name on each behaviour of the object, as Unity's SendMessage does.
     public void SendMessage(string methodName, object value = null)
     {
-        object[] args = value == null ? new object[0] : new[] { value };
-        bool received = false;
         foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>())
         {
             if (behaviour)
-                received |= behaviour.Call(methodName, args);
+                behaviour.Call(methodName, value == null ? new object[0] : new[] { value });
         }
-        if (!received)
-            Debug.Log("SendMessage " + methodName + " has no receiver on " + name);
     }
 
     internal override void DestroyNow()
@@ -168,18 +164,15 @@ public class MonoBehaviour : Behaviour
             Call("OnEnable");
     }
 
-    // Calls this behaviour's method of that name, private ones too, converting a number to
-    // the parameter's type; false when it has none.
-    internal bool Call(string methodName, params object[] args)
+    // Calls this behaviour's method of that name, if it has one, private ones too, converting a
+    // number to the parameter's type.
+    internal void Call(string methodName, params object[] args)
     {
         MethodInfo method = GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
             .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
-        if (method == null)
-            return false;
-        object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsInstanceOfType(args[i]) ? args[i]
+        object[] values = method?.GetParameters().Select((p, i) => p.ParameterType.IsInstanceOfType(args[i]) ? args[i]
             : Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-        method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, values, null);
-        return true;
+        method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, values, null);
     }
 }
 
@@ -233,10 +226,8 @@ public class Transform : Component, IEnumerable
     internal IEnumerable<Transform> SelfAndDescendants() => m_Children.SelectMany(c => c.SelfAndDescendants()).Prepend(this);
 }
 
-/// <summary>
-/// What the Unity player does each frame, for a host: Start, Update, due InvokeRepeating calls
-/// and delayed Destroys, then Time.time moves on.
-/// </summary>
+// What the Unity player does each frame, for a host: Start, Update, due InvokeRepeating calls
+// and delayed Destroys, then Time.time moves on.
 public static class EngineLoop
 {
     internal class Invoke { public MonoBehaviour behaviour; public string methodName; public float next, repeatRate; }
@@ -279,9 +270,7 @@ public static class EngineLoop
 
     static bool Runs(MonoBehaviour behaviour) => behaviour && behaviour.enabled && behaviour.gameObject.activeInHierarchy;
 
-    /// <summary>
-    /// Starts over: no objects, saved data, timers or service state, and Time.time back at 0.
-    /// </summary>
+    // Starts over: no objects, saved data, timers or service state, and Time.time back at 0.
     public static void Reset()
     {
         foreach (GameObject gameObject in GameObject.s_All.ToList())

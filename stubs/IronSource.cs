@@ -1,6 +1,6 @@
 // Plain stand-in for the ironSource ad SDK (IronSource, IronSourceEvents): there is no ad network
 // here. No ad is ready until a host says the network filled one of that kind (Fill); showing one
-// logs it and uses it up, and showing none raises show-failed.
+// logs it and uses it up, and showing no rewarded video raises show-failed.
 using System;
 using UnityEngine;
 
@@ -16,8 +16,7 @@ public class IronSource
 
     public void showRewardedVideo()
     {
-        if (m_RewardedVideo)
-            Debug.Log("Show rewarded video");
+        Debug.Log(m_RewardedVideo ? "Show rewarded video" : "No rewarded video to show");
         IronSourceEvents.RewardedVideoShown(m_RewardedVideo);
         m_RewardedVideo = false;
     }
@@ -28,7 +27,7 @@ public class IronSource
         m_Interstitial = false;
     }
 
-    /// <summary>For a host: the ad network has filled an ad of that kind.</summary>
+    /// <summary>For a host: the ad network has filled a rewarded video, or an interstitial.</summary>
     public void Fill(bool rewardedVideo)
     {
         if (rewardedVideo)
@@ -37,17 +36,12 @@ public class IronSource
             m_Interstitial = true;
     }
 
-    internal static void Reset()
-    {
-        Agent = new IronSource();
-        IronSourceEvents.Reset();
-    }
+    internal static void Reset() => Agent = new IronSource();
 }
 
 public static class IronSourceEvents
 {
-    public static event Action onRewardedVideoAdOpenedEvent, onRewardedVideoAdClosedEvent;
-    public static event Action onRewardedVideoAdStartedEvent, onRewardedVideoAdEndedEvent;
+    public static event Action onRewardedVideoAdOpenedEvent, onRewardedVideoAdClosedEvent, onRewardedVideoAdStartedEvent, onRewardedVideoAdEndedEvent;
     public static event Action<bool> onRewardedVideoAvailabilityChangedEvent;
     public static event Action<IronSourcePlacement> onRewardedVideoAdRewardedEvent;
     public static event Action<IronSourceError> onRewardedVideoAdShowFailedEvent;
@@ -64,16 +58,6 @@ public static class IronSourceEvents
         onRewardedVideoAdEndedEvent?.Invoke();
         onRewardedVideoAdRewardedEvent?.Invoke(new IronSourcePlacement());
         onRewardedVideoAdClosedEvent?.Invoke();
-        onRewardedVideoAvailabilityChangedEvent?.Invoke(false);
-    }
-
-    internal static void Reset()
-    {
-        onRewardedVideoAdOpenedEvent = onRewardedVideoAdClosedEvent = null;
-        onRewardedVideoAdStartedEvent = onRewardedVideoAdEndedEvent = null;
-        onRewardedVideoAvailabilityChangedEvent = null;
-        onRewardedVideoAdRewardedEvent = null;
-        onRewardedVideoAdShowFailedEvent = null;
     }
 }
 

@@ -1,6 +1,6 @@
 // Stand-in for the Unity modules the scripts call: attributes, Debug, PlayerPrefs (kept in
-// memory), Application, audio, physics, animation, UI text, navigation and Social (the play games
-// sign-in service). Nothing is shown to a player here: what Unity would show, it logs in one line.
+// memory), Application, audio, physics, animation and Social (the play games sign-in service).
+// Nothing is shown to a player here: what Unity would show, it logs in one line.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -76,16 +76,9 @@ public class Rigidbody : Component
     public Vector3 velocity { get; set; }
 }
 
-public class Collision
-{
-    public Collider collider { get; set; }
-    public Rigidbody rigidbody { get; set; }
-}
+public class Collision { public Collider collider; public Rigidbody rigidbody; }
 
-public struct AnimatorStateInfo
-{
-    public float normalizedTime;
-}
+public struct AnimatorStateInfo { public float normalizedTime; }
 
 // No controller runs: parameters lead nowhere, and every state lasts one second of game time.
 public class Animator : Behaviour
@@ -103,12 +96,10 @@ public class Animator : Behaviour
 
 public static class Social
 {
-    static readonly Dictionary<string, double> s_Reports = new Dictionary<string, double>();
+    /// <summary>The last score or progress reported for each leaderboard or achievement id.</summary>
+    public static readonly Dictionary<string, double> reports = new Dictionary<string, double>();
 
     public static LocalUser localUser { get; private set; } = new LocalUser();
-
-    /// <summary>The last score or progress reported for each leaderboard or achievement id.</summary>
-    public static IReadOnlyDictionary<string, double> reports => s_Reports;
 
     public static void ShowLeaderboardUI() => Debug.Log("Show leaderboard");
     public static void ShowAchievementsUI() => Debug.Log("Show achievements");
@@ -118,14 +109,14 @@ public static class Social
 
     static void Report(string id, double value, Action<bool> callback)
     {
-        s_Reports[id] = value;
+        reports[id] = value;
         Debug.Log("Report " + id + " " + value);
         callback(true);
     }
 
     internal static void Reset()
     {
-        s_Reports.Clear();
+        reports.Clear();
         localUser = new LocalUser();
     }
 }

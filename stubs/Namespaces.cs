@@ -7,10 +7,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single, Additive }
 
-    public struct Scene
-    {
-        public int buildIndex { get; internal set; }
-    }
+    public struct Scene { public int buildIndex { get; internal set; } }
 
     public static class SceneManager
     {
@@ -20,8 +17,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => s_Active;
 
-        // Every root object that DontDestroyOnLoad does not keep goes; the host builds the new
-        // scene's objects when sceneLoaded is raised.
+        // Roots that DontDestroyOnLoad does not keep go; a host builds the scene on sceneLoaded.
         public static void LoadScene(int sceneBuildIndex)
         {
             foreach (GameObject gameObject in GameObject.s_All.Where(g => !g.transform.parent && !g.m_KeepOnLoad).ToList())
@@ -53,15 +49,7 @@ namespace UnityEngine.UI
     {
         string m_Text;
 
-        public string text
-        {
-            get => m_Text;
-            set
-            {
-                m_Text = value;
-                Debug.Log("Text " + gameObject.name + ": " + value);
-            }
-        }
+        public string text { get => m_Text; set => Debug.Log("Text " + gameObject.name + ": " + (m_Text = value)); }
     }
 }
 

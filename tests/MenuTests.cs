@@ -2,29 +2,13 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class MenuTests
+public class MenuTests : HostTest
 {
-    public MenuTests()
-    {
-        EngineLoop.Reset();
-    }
-
     [Fact]
     public void MoneyIsShownWithTwoDecimals()
     {
-        var money = new GameObject("Money");
-        money.AddComponent<Text>();
-        money.AddComponent<MainMenuInit>();
-        EngineLoop.RunFrames(1);
-        Assert.Equal("0.00", money.GetComponent<Text>().text);
-
-        PlayerPrefs.SetFloat("Money", 12.5f);
-        var again = new GameObject("Money");
-        again.AddComponent<Text>();
-        again.AddComponent<MainMenuInit>();
-        EngineLoop.RunFrames(1);
-        Assert.Equal("12.50", again.GetComponent<Text>().text);
+        Assert.Equal("0.00", Find("Money").GetComponent<Text>().text);
+        Run("prefs Money 12.5", "Menu goMainMenu");
+        Assert.Equal("12.50", Find("Money").GetComponent<Text>().text);
     }
 }
