@@ -37,7 +37,9 @@ public class GPGSManager : MonoBehaviour {
 
     void LogIn()
     {
-     
+        Social.localUser.Authenticate((bool success) => {
+            Debug.Log("Login " + success);
+        });
     }
 
     /// <summary>

@@ -9,6 +9,7 @@ public class _ManageUI : MonoBehaviour
 {
     public void LoadTheGame()
     {
+        SceneManager.LoadScene(1);
     }
 
     public void RateTheUs()

@@ -36,7 +36,7 @@ public class guiController : MonoBehaviour
 
     public void watchVideo()
     {
-
+        AdManager.Instance.ShowRewardedVideoAd();
     }
 
     /// <summary>
