@@ -76,6 +76,7 @@ public static class Host
         {
             Make("GameControl", null, typeof(GameControl));
             GameObject hud = Make("HUD", null, typeof(guiController));
+            s_Roots.Remove(hud); // the in-game buttons start hidden: the tutorial shows them
             GameObject tutorial = Make("Tutorial", null, typeof(TutorialManager));
             for (int i = 0; i < 3; i++)
                 Make("Page" + i, tutorial).SetActive(i == 0);
