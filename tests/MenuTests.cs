@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -13,6 +14,39 @@ public class MenuTests : HostTest
         Host.Start();
         Run("Menu LoadTheGame");
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    [Fact]
+    public void GoMainMenuLoadsTheMenu()
+    {
+        Run("prefs Tutorial 1", "Menu onPlay", "HUD goMainMenu");
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.NotNull(Find("Menu"));
+    }
+
+    [Fact]
+    public void LinksOpenTheirUrls()
+    {
+        Run("Menu Rateus", "Menu RateTheUs", "Menu MoreGames", "Menu FacebookLikes");
+        Assert.Equal(1, Count("URL market://details?id=com.example.toytaxi2018"));
+        Assert.Equal(3, Count("URL market://details?id="));
+        Assert.Equal(1, Count("URL https://www.facebook.com/examplegamespage/"));
+    }
+
+    [Fact]
+    public void MoreGamesSendsAnInHouseAdRequest()
+    {
+        Run("Menu moreGames");
+        Assert.Equal(1, Count("In-house ad request"));
+    }
+
+    [Fact]
+    public void ExitQuitsAndTheHostEnds()
+    {
+        System.Console.SetIn(new StringReader("Menu onExit\nMenu Rateus\n"));
+        Host.Main();
+        Assert.Equal(1, Count("Quit"));
+        Assert.Equal(0, Count("Open URL"));
     }
 
     [Fact]
