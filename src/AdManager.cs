@@ -31,9 +31,9 @@ public class AdManager : MonoBehaviour
         }
         else
         {
-            // A duplicate is destroyed, but the rest of Awake still runs on it this frame,
-            // including the ad call below.
+            // A duplicate is destroyed, and the rest of Awake, the ad call included, is skipped.
             Destroy(gameObject);
+            return;
         }
         
         DontDestroyOnLoad(gameObject);

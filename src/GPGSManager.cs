@@ -26,6 +26,12 @@ public class GPGSManager : MonoBehaviour {
     // Use this for initialization
     void Awake()
     {
+        if (_instance && _instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        _instance = this;
         DontDestroyOnLoad(gameObject);
    
     }

@@ -14,7 +14,7 @@ public class _ManageUI : MonoBehaviour
 
     public void RateTheUs()
     {
-        Application.OpenURL("market://details?id=");
+        Application.OpenURL("market://details?id=com.example.toytaxi2018");
     }
 
     public void MoreGames()

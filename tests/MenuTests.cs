@@ -28,7 +28,7 @@ public class MenuTests : HostTest
     public void LinksOpenTheirUrls()
     {
         Run("Menu Rateus", "Menu RateTheUs", "Menu MoreGames", "Menu FacebookLikes");
-        Assert.Equal(1, Count("URL market://details?id=com.example.toytaxi2018"));
+        Assert.Equal(2, Count("URL market://details?id=com.example.toytaxi2018"));
         Assert.Equal(3, Count("URL market://details?id="));
         Assert.Equal(1, Count("URL https://www.facebook.com/examplegamespage/"));
     }

@@ -6,10 +6,13 @@ public class ServiceTests : HostTest
     [Fact]
     public void OneAdManagerSurvivesSceneLoads()
     {
+        EngineLoop.Reset();
+        Run("fill rewarded", "fill interstitial");
+        Host.Start();
         AdManager first = AdManager.Instance;
-        Run("fill interstitial", "Menu goMainMenu", "Menu onPlay");
+        Run("Menu goMainMenu", "Menu onPlay");
         Assert.Equal(1, Count("Show interstitial"));
-        Assert.Equal(1, Count("ironSource init"));
+        Assert.Equal(2, Count("ironSource init")); // the constructor's start and this one
         Assert.Same(first, Find("Ads").GetComponent<AdManager>());
         Assert.True(first);
     }
