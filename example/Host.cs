@@ -161,7 +161,7 @@ public static class Host
                         PlayerPrefs.SetInt(words[1], int.Parse(words[2]));
                     break;
                 case "push":
-                    OneSignal.Open(new Dictionary<string, object> { [words[1]] = words[2] }, "");
+                    OneSignal.Open(new Dictionary<string, object> { [words[1]] = words[2] });
                     break;
                 case "fill":
                     if (words[1] != "rewarded" && words[1] != "interstitial")

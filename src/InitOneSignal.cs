@@ -28,8 +28,6 @@ public class InitOneSignal : MonoBehaviour
     {
         OSNotificationPayload payload = result.notification.payload;
         Dictionary<string, object> additionalData = payload.additionalData;
-        string message = payload.body;
-        string actionId = result.action.actionID;
         // The cast below throws if FUEL arrives as a non-string value, so the payload must send it
         // as text.
         if (additionalData.ContainsKey("FUEL"))

@@ -33,8 +33,6 @@ public class SetIronSource : MonoBehaviour
     /************* RewardedVideo API *************/
     void RewardedVideoAvailabilityChangedEvent(bool available)
     {
-        bool rewardedVideoAvailability = available;
-
     }
 
     void RewardedVideoAdStartedEvent()

@@ -25,8 +25,8 @@ public class OneSignal
     public void EndInit() => s_Opened = m_Opened;
 
     /// <summary>For a host: the user opens a notification that carries this additional data.</summary>
-    public static void Open(Dictionary<string, object> additionalData, string body) => s_Opened?.Invoke(new OSNotificationOpenedResult
-        { notification = new OSNotification { payload = new OSNotificationPayload { additionalData = additionalData, body = body } } });
+    public static void Open(Dictionary<string, object> additionalData) => s_Opened?.Invoke(new OSNotificationOpenedResult
+        { notification = new OSNotification { payload = new OSNotificationPayload { additionalData = additionalData } } });
 
     internal static void Reset() => s_Opened = null;
 }
@@ -34,12 +34,8 @@ public class OneSignal
 public class OSNotificationOpenedResult
 {
     public OSNotification notification;
-    public OSNotificationAction action = new OSNotificationAction();
 }
 
 public class OSNotification { public OSNotificationPayload payload; }
 
-// actionID stays null when the notification itself, not one of its buttons, was tapped.
-public class OSNotificationAction { public string actionID; }
-
-public class OSNotificationPayload { public Dictionary<string, object> additionalData; public string body; }
+public class OSNotificationPayload { public Dictionary<string, object> additionalData; }
