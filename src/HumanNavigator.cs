@@ -30,9 +30,9 @@ public class HumanNavigator : MonoBehaviour
 
 	void AddWaypoints()
 	{
-		foreach(Transform container in m_WaypointContainer)
+		foreach(Transform waypoint in m_WaypointContainer)
 		{
-			m_WaypointList.Add(container);
+			m_WaypointList.Add(waypoint);
 		}
 	}
 
