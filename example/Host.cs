@@ -1,6 +1,6 @@
 // The example host: Unity's part, over the stand-in in stubs/. It builds each scene from the
 // project's classes as it loads, runs frames, and turns each line of standard input into what
-// Unity, the device or a service would send (../shared/JOBS.md lists the commands).
+// Unity, the device or a service would send (Run below lists the commands).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -20,7 +20,7 @@ public static class Host
     {
         SceneManager.sceneLoaded += (scene, mode) => Build(scene.buildIndex);
         Application.quitting += () => s_Quit = true;
-        // Nothing in the project listens to these yet; they are those jobs' results.
+        // Nothing in the project listens to these; the host logs them.
         Passenger.OnStartMission += started => Debug.Log("OnStartMission(" + started + ")");
         InitOneSignal.SetFullFuel += () => Debug.Log("SetFullFuel");
     }
